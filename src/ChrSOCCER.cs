@@ -16,7 +16,15 @@ namespace XnaAnimationCreator
 
 
         public ChrSOCCER(Game1 game, XNAMap mapa, Character parentCharacter)
-            : base(game, "SOCCER", "Imagenes\\", "Caracteres\\SOCCER.jpchar", "GIRANDO", true, parentCharacter)
+            : this(game, mapa, parentCharacter, "SOCCER")
+        {
+        }
+
+        /// <summary>
+        /// The other balls are this ball with their own name and character file.
+        /// </summary>
+        protected ChrSOCCER(Game1 game, XNAMap mapa, Character parentCharacter, string name)
+            : base(game, name, "Imagenes\\", "Caracteres\\" + name + ".jpchar", "GIRANDO", true, parentCharacter)
         {
             Mapa = mapa;
             // Assign keyboard
