@@ -64,6 +64,21 @@ namespace BallGame.Tests
         protected void Release(params Keys[] keys) { PressedKeys.RemoveAll(k => Array.IndexOf(keys, k) >= 0); }
 
         /// <summary>
+        /// From the main menu, as the players would: player 1 picks a ball (Z basket, C soccer,
+        /// V volley), player 2 perhaps too (F, R, T), then Start and, for two, the mode (Z
+        /// co-operative, C versus).
+        /// </summary>
+        protected void StartRun(Keys ball1, Keys ball2 = Keys.None, Keys mode = Keys.None)
+        {
+            Press(Keys.Z, ball1);
+            if (ball2 != Keys.None)
+                Press(ball2, Keys.Enter, mode);
+            else
+                Press(Keys.Enter);
+            Assert.IsType<MapLONGRUN>(Map);
+        }
+
+        /// <summary>
         /// Presses and releases the keys, a frame each.
         /// </summary>
         protected void Press(params Keys[] keys)

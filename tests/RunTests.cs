@@ -1,0 +1,118 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+using XnaAnimationCreator;
+
+namespace BallGame.Tests
+{
+    public class RunTests : GameTest
+    {
+        public RunTests(GameFixture fixture) : base(fixture) { }
+
+        private TileGrid Level { get { return Map.Layers[0]; } }
+
+        private int TileSize { get { return Level.TileSize; } }
+
+        [Fact]
+        public void BallRollsRightAndColoursTheFloor()
+        {
+            StartRun(Keys.C);
+            Character ball = Map.Char("SOCCER_1");
+            int start = ball.PositionX;
+            Frames(60);
+            Assert.True(ball.PositionX > start + 300);
+            Assert.Equal(ball.PositionX - 300, Map.Scroll.X);
+            TileGrid.Tile under = ball.TileHit;
+            Assert.Equal(2, under.SelectedLayer);
+            Assert.Same(under.SpriteLayer2, under.Sprite);
+            Assert.Equal(1, Level.TileMap[under.Position.X + 5, under.Position.Y].SelectedLayer);
+        }
+
+        [Fact]
+        public void JumpKeyJumpsFromTheFloorOnly()
+        {
+            StartRun(Keys.C);
+            Character ball = Map.Char("SOCCER_1");
+            Frames(20);
+            int floor = ball.PositionY;
+            Hold(Keys.Z);
+            Until(() => ball.PositionY < floor - 100, 20);
+            Assert.True(ball.DireccionY < 0);
+            Until(() => ball.DireccionY >= 0);
+            Frames(3);
+            Assert.True(ball.DireccionY > 0);
+            Release(Keys.Z);
+        }
+
+        [Fact]
+        public void SpringThrowsTheBallHighAndShowsItsTopUsed()
+        {
+            StartRun(Keys.C);
+            Character ball = Map.Char("SOCCER_1");
+            Frames(20);
+            TileGrid.Tile spring = Level.TileMap[47, 12];
+            Assert.Equal(TileGrid.EnumDureza.SpringUp, spring.Dureza);
+            ball.PositionX = spring.AbsolutePosition.X - 60;
+            Until(() => ball.PositionY < 0, 60);
+            Assert.Equal(2, Level.TileMap[47, 11].SelectedLayer);
+            Assert.Equal(2, spring.SelectedLayer);
+            Until(() => ball.PositionX > 57 * TileSize && ball.HittingMap, 200);
+            Assert.Equal("GIRANDO", ball.NombreSecuenciaActual);
+        }
+
+        [Fact]
+        public void WallKillsTheBallAndItStartsAgainAtInicio()
+        {
+            StartRun(Keys.Z);
+            Character ball = Map.Char("BASKET_1");
+            Frames(20);
+            ball.PositionX = 38 * TileSize - 80;
+            Until(() => ball.NombreSecuenciaActual == "DIE", 30);
+            Assert.True(ball.HittingWall);
+            Assert.True(ball.PositionY < Map.Flag("BOTTOM").Position.Y);
+            Until(() => Game.Attempt == 2, 100);
+            Assert.Equal(Map.Flag("INICIO").Position, ball.Position);
+            Assert.Equal("GIRANDO", ball.NombreSecuenciaActual);
+            Assert.True(ball.Active);
+        }
+
+        [Fact]
+        public void FallBelowBottomKillsAndScoresCount()
+        {
+            StartRun(Keys.C);
+            Character ball = Map.Char("SOCCER_1");
+            int first = 0;
+            while (Game.Attempt == 1)
+            {
+                first = Game.ScoreP1;
+                Frames(1);
+            }
+            Assert.Equal(ball.Position, Map.Flag("INICIO").Position);
+            Assert.True(first > 25 * TileSize - Map.Flag("INICIO").PositionX);
+            Assert.Equal(first, Game.MaxScoreP1);
+            Assert.Equal(first, Game.AvgP1());
+
+            Frames(20);
+            ball.PositionX = 38 * TileSize - 80;
+            int second = 0;
+            while (Game.Attempt == 2)
+            {
+                second = Game.ScoreP1;
+                Frames(1);
+            }
+            Assert.Equal(System.Math.Max(first, second), Game.MaxScoreP1);
+            Assert.Equal((first + second) / 2, Game.AvgP1());
+        }
+
+        [Fact]
+        public void EnergyBarPlaysBillyflame()
+        {
+            Game.LoadMap("CONTROLSMENU");
+            ChrENERGYBAR bar = new ChrENERGYBAR(Game, Map, null);
+            Map.AgregarCharacter(bar);
+            Assert.Equal("BILLYFLAME", bar.NombreSecuenciaActual);
+            Until(() => bar.SecuenciaPlayer.CurrentKeyFrameNumber == 1, 30);
+            Map.Characters.Remove(bar.Nombre);
+        }
+    }
+}
