@@ -99,6 +99,7 @@ namespace XnaAnimationCreator
             else
             {
                 this._2Player = false;
+                this.PauseCharacters = false;
                 if (this._juego.BP1 != BallEnum.None)
                 {
                     switch (this._juego.BP1)
