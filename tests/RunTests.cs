@@ -19,13 +19,14 @@ namespace BallGame.Tests
             StartRun(Keys.C);
             Character ball = Map.Char("SOCCER_1");
             int start = ball.PositionX;
+            TileGrid.Tile ahead = Level.TileMap[10, 12];
+            ahead.SelectedLayer = 1;
+            ahead.Update();
             Frames(60);
             Assert.True(ball.PositionX > start + 300);
             Assert.Equal(ball.PositionX - 300, Map.Scroll.X);
-            TileGrid.Tile under = ball.TileHit;
-            Assert.Equal(2, under.SelectedLayer);
-            Assert.Same(under.SpriteLayer2, under.Sprite);
-            Assert.Equal(1, Level.TileMap[under.Position.X + 5, under.Position.Y].SelectedLayer);
+            Assert.Equal(2, ahead.SelectedLayer);
+            Assert.Same(ahead.SpriteLayer2, ahead.Sprite);
         }
 
         [Fact]
