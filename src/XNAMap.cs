@@ -169,7 +169,7 @@ namespace XnaAnimationCreator
 
         /// <summary>
         /// Shows a text at a screen point for that many seconds; a text with the same id replaces
-        /// the old one.
+        /// the old one. The game ships one font, which every font name stands for.
         /// </summary>
         public void DrawText(string id, string text, int x, int y, double seconds, Color color, string font = null)
         {

@@ -106,6 +106,28 @@ namespace BallGame.Tests
         }
 
         [Fact]
+        public void CrearCharacterTakesTheFirstFreeNumberAndOnlyBalls()
+        {
+            Game.LoadMap("CONTROLSMENU");
+            try
+            {
+                Assert.Equal("SOCCER_1", Map.CrearCharacter(" soccer ").Nombre);
+                Character parent = Map.CrearCharacter("Volley", " mine");
+                Assert.Equal("MINE", parent.Nombre);
+                Character child = Map.CrearCharacter("SOCCER", parent);
+                Assert.Equal("SOCCER_2", child.Nombre);
+                Assert.Same(parent, child.ParentCharacter);
+                Assert.IsType<ChrBASKET>(Map.CrearCharacter("BASKET", "B", parent));
+                Assert.Null(Map.CrearCharacter("TENNIS"));
+                Assert.Equal(4, Map.Characters.Count);
+            }
+            finally
+            {
+                Map.Characters.Clear();
+            }
+        }
+
+        [Fact]
         public void EnergyBarPlaysBillyflame()
         {
             Game.LoadMap("CONTROLSMENU");
