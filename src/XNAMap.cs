@@ -278,8 +278,11 @@ namespace XnaAnimationCreator
             foreach (TileGrid layer in Layers)
                 layer.Draw(spriteBatch, Scroll);
             if (MarkerSpriteName != null)
+            {
+                Texture2D markerSprite = ThisGame.GetTexture(ImagesFolder, MarkerSpriteName);
                 foreach (Marker marker in Markers)
-                    spriteBatch.Draw(ThisGame.GetTexture(ImagesFolder, MarkerSpriteName), (marker.Punto - Scroll).ToVector2(), Color.White);
+                    spriteBatch.Draw(markerSprite, (marker.Punto - Scroll).ToVector2(), Color.White);
+            }
             foreach (Character chr in Characters.Values)
                 if (chr.Active)
                     chr.Draw(spriteBatch, Scroll);
