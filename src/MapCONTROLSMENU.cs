@@ -13,8 +13,7 @@ namespace XnaAnimationCreator
 public class MapCONTROLSMENU : XNAMap
 {
     /// <summary>
-    /// Polled once per frame from OnEachFrame; either player's B button returns to the main menu,
-    /// so holding B keeps reloading it.
+    /// Polled once per frame from OnEachFrame; either player's B button returns to the main menu.
     /// </summary>
     public void UpdateMenu(GameTime gameTime)
     {

@@ -349,6 +349,7 @@ namespace XnaAnimationCreator
                         {
                             Juego.Get.LoadMap("MAINMENU");
                         }
+                        return;
                     }
                 }
                 else
@@ -419,9 +420,8 @@ namespace XnaAnimationCreator
                                 Element("MENU_TRIAL").Visible = false;
                                 this.Markers.Clear();
                                 this.PauseCharacters = false;
-                                // Unlike the trial branch there is no return here, so the rest of
-                                // this frame still runs after LoadMap.
                                 Juego.Get.LoadMap("MAINMENU");
+                                return;
                             }
                         }
                     }

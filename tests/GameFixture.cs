@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 using XnaAnimationCreator;
@@ -42,6 +43,12 @@ namespace BallGame.Tests
         }
 
         protected XNAMap Map { get { return Game.CurrentMap; } }
+
+        protected static SoundState Track(string name)
+        {
+            var tracks = (Dictionary<string, SoundEffectInstance>)typeof(SoundManager).GetField("_tracks", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SoundManager.Instance);
+            return tracks[name].State;
+        }
 
         protected void Frames(int count)
         {

@@ -1,5 +1,6 @@
 using System.IO;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -92,6 +93,7 @@ namespace BallGame.Tests
                 Press(Keys.X);
                 Assert.IsType<MapMAINMENU>(Map);
                 Assert.False(Game.BuyGame);
+                Assert.Equal(SoundState.Paused, Track("nivel1"));
             }
             finally
             {
@@ -133,6 +135,7 @@ namespace BallGame.Tests
             Press(Keys.Z);
             Assert.IsType<MapMAINMENU>(Map);
             Assert.Equal("True", File.ReadAllLines(XnaGeneral.FullPath("medals.sav"))[0]);
+            Assert.False(SoundManager.Instance.IsPlaying("nivel2"));
         }
     }
 }

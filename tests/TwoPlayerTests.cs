@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
@@ -48,12 +47,6 @@ namespace BallGame.Tests
             Assert.Equal(Map.Markers[1].Punto, ball1.Position);
             Assert.Equal(Map.Markers[1].Punto, ball2.Position);
             Assert.Equal("QUIETO", ball2.NombreSecuenciaActual);
-        }
-
-        private static SoundState Track(string name)
-        {
-            var tracks = (Dictionary<string, SoundEffectInstance>)typeof(SoundManager).GetField("_tracks", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(SoundManager.Instance);
-            return tracks[name].State;
         }
 
         [Fact]
