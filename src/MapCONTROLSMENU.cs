@@ -270,9 +270,9 @@ public class MapCONTROLSMENU : XNAMap
         // them directly.
         switch (Clase.ToUpper().Trim())
         {
-            case "SOCCER": New = new ChrSOCCER((Game1)ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
-            case "VOLLEY": New = new ChrVOLLEY((Game1)ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
-            case "BASKET": New = new ChrBASKET((Game1)ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
+            case "SOCCER": New = new ChrSOCCER(ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
+            case "VOLLEY": New = new ChrVOLLEY(ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
+            case "BASKET": New = new ChrBASKET(ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
         }
         if (New != null)
             AgregarCharacter(New);
@@ -290,9 +290,9 @@ public class MapCONTROLSMENU : XNAMap
         Nombre = Nombre.Trim().ToUpper();
         switch (Clase.ToUpper().Trim())
         {
-            case "SOCCER": New = new ChrSOCCER((Game1)ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
-            case "VOLLEY": New = new ChrVOLLEY((Game1)ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
-            case "BASKET": New = new ChrBASKET((Game1)ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
+            case "SOCCER": New = new ChrSOCCER(ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
+            case "VOLLEY": New = new ChrVOLLEY(ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
+            case "BASKET": New = new ChrBASKET(ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
         }
         if (New != null)
             AgregarCharacter(New);
@@ -318,9 +318,9 @@ public class MapCONTROLSMENU : XNAMap
 
         switch (Clase.ToUpper().Trim())
         {
-            case "SOCCER": New = new ChrSOCCER((Game1)ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
-            case "VOLLEY": New = new ChrVOLLEY((Game1)ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
-            case "BASKET": New = new ChrBASKET((Game1)ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
+            case "SOCCER": New = new ChrSOCCER(ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
+            case "VOLLEY": New = new ChrVOLLEY(ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
+            case "BASKET": New = new ChrBASKET(ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
         }
         if (New != null)
             AgregarCharacter(New);
@@ -342,9 +342,9 @@ public class MapCONTROLSMENU : XNAMap
 
         switch (Clase.ToUpper().Trim())
         {
-            case "SOCCER": New = new ChrSOCCER((Game1)ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
-            case "VOLLEY": New = new ChrVOLLEY((Game1)ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
-            case "BASKET": New = new ChrBASKET((Game1)ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
+            case "SOCCER": New = new ChrSOCCER(ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
+            case "VOLLEY": New = new ChrVOLLEY(ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
+            case "BASKET": New = new ChrBASKET(ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
         }
         if (New != null)
             New.ParentCharacter = parentCharacter;

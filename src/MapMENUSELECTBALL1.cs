@@ -707,9 +707,9 @@ namespace XnaAnimationCreator
             Character parentCharacter = null;
             switch (Clase.ToUpper().Trim())
             {
-                case "SOCCER": New = new ChrSOCCER((Game1)ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
-                case "VOLLEY": New = new ChrVOLLEY((Game1)ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
-                case "BASKET": New = new ChrBASKET((Game1)ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
+                case "SOCCER": New = new ChrSOCCER(ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
+                case "VOLLEY": New = new ChrVOLLEY(ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
+                case "BASKET": New = new ChrBASKET(ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
             }
             if (New != null)
                 AgregarCharacter(New);
@@ -724,9 +724,9 @@ namespace XnaAnimationCreator
 
             switch (Clase.ToUpper().Trim())
             {
-                case "SOCCER": New = new ChrSOCCER((Game1)ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
-                case "VOLLEY": New = new ChrVOLLEY((Game1)ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
-                case "BASKET": New = new ChrBASKET((Game1)ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
+                case "SOCCER": New = new ChrSOCCER(ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
+                case "VOLLEY": New = new ChrVOLLEY(ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
+                case "BASKET": New = new ChrBASKET(ThisGame, this, parentCharacter); New.Nombre = Nombre; break;
             }
             if (New != null)
                 AgregarCharacter(New);
@@ -746,9 +746,9 @@ namespace XnaAnimationCreator
 
             switch (Clase.ToUpper().Trim())
             {
-                case "SOCCER": New = new ChrSOCCER((Game1)ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
-                case "VOLLEY": New = new ChrVOLLEY((Game1)ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
-                case "BASKET": New = new ChrBASKET((Game1)ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
+                case "SOCCER": New = new ChrSOCCER(ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
+                case "VOLLEY": New = new ChrVOLLEY(ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
+                case "BASKET": New = new ChrBASKET(ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
             }
             if (New != null)
                 AgregarCharacter(New);
@@ -770,9 +770,9 @@ namespace XnaAnimationCreator
 
             switch (Clase.ToUpper().Trim())
             {
-                case "SOCCER": New = new ChrSOCCER((Game1)ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
-                case "VOLLEY": New = new ChrVOLLEY((Game1)ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
-                case "BASKET": New = new ChrBASKET((Game1)ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
+                case "SOCCER": New = new ChrSOCCER(ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
+                case "VOLLEY": New = new ChrVOLLEY(ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
+                case "BASKET": New = new ChrBASKET(ThisGame, this, parentCharacter); New.Nombre = NameNumber; break;
             }
             if (New != null)
                 New.ParentCharacter = parentCharacter;
