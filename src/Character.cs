@@ -124,7 +124,7 @@ namespace XnaAnimationCreator
         /// <summary>
         /// A floating character feels no gravity.
         /// </summary>
-        public bool floating;
+        public bool Floating;
         public bool HittingMap;
         public bool HittingCeiling;
         public bool HittingWall;
@@ -181,8 +181,6 @@ namespace XnaAnimationCreator
             SecuenciaPlayer.GotoAnim(firstSequence, "START");
         }
 
-        public bool Floating { get { return floating; } set { floating = value; } }
-
         public int PositionX { get { return Position.X; } set { Position.X = value; } }
 
         public int PositionY { get { return Position.Y; } set { Position.Y = value; } }
@@ -230,7 +228,7 @@ namespace XnaAnimationCreator
                 return;
             }
             HittingMap = HittingCeiling = HittingWall = _standing = false;
-            if (!floating)
+            if (!Floating)
                 DireccionY += Gravity;
             DireccionX -= Math.Sign(DireccionX) * Math.Min(Math.Abs(DireccionX), Friction);
             List<TileGrid> grids = Mapa.Layers.Where(l => LimitMap.Contains(l.Name)).ToList();

@@ -171,7 +171,7 @@ namespace XnaAnimationCreator
                 this._ball2.GotoAnim("QUIETO", "START");
                 this._ball2.DireccionX = 0;
                 this._ball2.DireccionY = 0;
-                this._ball2.floating = false;
+                this._ball2.Floating = false;
                 this._ball1.GotoAnim("GIRANDO", "START");
                 this._ball1.Floating = false;
                 this._ball2.Floating = false;
@@ -181,7 +181,7 @@ namespace XnaAnimationCreator
                 this._ball1.Active = true;
                 this._ball1.GotoAnim("GIRANDO", "START");
                 this._ball1.Position = pto;
-                this._ball1.floating = false;
+                this._ball1.Floating = false;
             }
             // Every respawn counts as an attempt, practice ones included.
             this._juego.Attempt++;
