@@ -199,11 +199,8 @@ namespace XnaAnimationCreator
                     if (HittingMap)
                 {
 
-                    TileGrid.Tile mosin = TileHit;
-
-
                     // SPRING UP
-                    if (mosin.Dureza == TileGrid.EnumDureza.SpringUp)
+                    if (TileHit.Dureza == TileGrid.EnumDureza.SpringUp)
                     {
 
                         HitSpring();
@@ -287,12 +284,10 @@ namespace XnaAnimationCreator
 
             if (TileHit.SpriteLayer2 != null)
             {
-                TileGrid.Tile tt = TileHit;
+                if (TileHit.SpriteLayer2 != null)
+                    TileHit.SelectedLayer = 2;
 
-                if (tt.SpriteLayer2 != null)
-                    tt.SelectedLayer = 2;
-
-                tt.Update();
+                TileHit.Update();
             }
 
         }
@@ -311,8 +306,7 @@ namespace XnaAnimationCreator
         private void HitSpring()
         {
 
-            TileGrid.Tile t = TileHit;
-            t = TileHit.Parent.TileMap[t.Position.X, t.Position.Y - 1];
+            TileGrid.Tile t = TileHit.Parent.TileMap[TileHit.Position.X, TileHit.Position.Y - 1];
             t.SelectedLayer = 2; t.Update();
 
             // Negative Y is upward, so -40 sends the ball high into the air; gravity 1 then slows
