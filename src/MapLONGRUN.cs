@@ -42,7 +42,7 @@ namespace XnaAnimationCreator
         {
             this._currentCheck = -1;
             this.Markers.Clear();
-            // The scroll manager is given no character to follow. Update2 sets Scroll by hand
+            // The scroll manager is given no character to follow. UpdateRun sets Scroll by hand
             // every frame.
             this.ScrollManager.Character = null;
             this._showFlags = false;
@@ -133,7 +133,7 @@ namespace XnaAnimationCreator
                 this._ball1.AI = this._c1;
                 this._ball1.Position = this.Flag("INICIO").Position;
             }
-            // The second ball waits in "QUIETO" until Update2 sees the first ball lead by more
+            // The second ball waits in "QUIETO" until UpdateRun sees the first ball lead by more
             // than 300 units.
             if (this._2Player)
             {
@@ -185,7 +185,7 @@ namespace XnaAnimationCreator
             }
             // Every respawn counts as an attempt, practice ones included.
             this._juego.Attempt++;
-            // The level track restarts only outside practice. During practice Update2 keeps
+            // The level track restarts only outside practice. During practice UpdateRun keeps
             // "practica" playing instead.
             if (Markers.Count == 0)
             {
@@ -200,7 +200,7 @@ namespace XnaAnimationCreator
         /// markers, and level music. Several branches return early, which skips the steps after
         /// them for that frame.
         /// </summary>
-        public void Update2(GameTime gameTime)
+        public void UpdateRun(GameTime gameTime)
         {
             if (this._ball1 == null && this._ball2 == null)
             {
@@ -359,7 +359,7 @@ namespace XnaAnimationCreator
                     //========================
                     if (XNAInput.VP1.Start || XNAInput.VP2.Start)
                     {
-                        //TOGLOG PAUSE
+                        //TOGGLE PAUSE
                         if (this.PauseCharacters)
                         {
                             this.PauseCharacters = false;
@@ -584,7 +584,7 @@ namespace XnaAnimationCreator
                     if ((this._ball1.Active && this._ball1.NombreSecuenciaActual == "GIRANDO") || !this._ball2.Active)
                     {
                         //camara principal
-                        this.Scroll = new Point(this._ball1.Position.X - 500, -200);
+                        this.Scroll = new Point(this._ball1.Position.X - OffScreenX, -200);
                     }
                     else
                     {
@@ -672,7 +672,7 @@ namespace XnaAnimationCreator
 
         public override Character GetCharacterPrincipal()
         {
-            // Returns null, so no character is the main one. The camera is driven from Update2
+            // Returns null, so no character is the main one. The camera is driven from UpdateRun
             // instead.
             return null;
         }
@@ -693,7 +693,7 @@ namespace XnaAnimationCreator
 
         public override void OnEachFrame(GameTime gameTime)
         {
-            Update2(gameTime);
+            UpdateRun(gameTime);
         }
 
 
@@ -1005,8 +1005,6 @@ namespace XnaAnimationCreator
             Character p = null;
             switch (Clase.ToUpper().Trim())
             {
-                case "$%^#":
-                    break;
                 case "SOCCER":
                     _newChr = new ChrSOCCER(ThisGame, this, p);
                     _newChr.Nombre = Nombre;
@@ -1032,8 +1030,6 @@ namespace XnaAnimationCreator
             Nombre = Nombre.Trim().ToUpper();
             switch (Clase.ToUpper().Trim())
             {
-                case "$%^#":
-                    break;
                 case "SOCCER":
                     _newChr = new ChrSOCCER(ThisGame, this, parentCharacter);
                     _newChr.Nombre = Nombre;
@@ -1071,8 +1067,6 @@ namespace XnaAnimationCreator
 
             switch (Clase.ToUpper().Trim())
             {
-                case "$%^#":
-                    break;
                 case "SOCCER":
                     _newChr = new ChrSOCCER(ThisGame, this, p);
                     _newChr.Nombre = Nombre;
@@ -1104,8 +1098,6 @@ namespace XnaAnimationCreator
             Nombre = Nombre + x;
             switch (Clase.ToUpper().Trim())
             {
-                case "$%^#":
-                    break;
                 case "SOCCER":
                     _newChr = new ChrSOCCER(ThisGame, this, parentCharacter);
                     _newChr.Nombre = Nombre;
